@@ -95,10 +95,7 @@ namespace RALVAVAN.Message
         public static string n16(string exception, string applicationName) {  return "Critical Error: Exception \"" + exception + "\" occurred while trying to register RALVAVAN iMind application " + applicationName + " in the Cassini server."; }
         public static string n17(string exception) { return "Issue: Encounter an exception trying to read RALVAVAN Web Services. Exception: " + exception; }
         public static string n18 = "Issue: Encounter an exception trying to save RALVAVAN Web Server List. Please Email this error to support@vendor.example";
-        /// <summary>
-        /// No space follows the name, so it runs straight into "in".
-        /// </summary>
-        public static string n19(string name) { return "Failed to register " + name + "in Ultidev Cassini Server."; }
+        public static string n19(string name) { return "Failed to register " + name + " in Ultidev Cassini Server."; }
         public static string n20 = "Failed to restart Ultidev Cassini Server after trying Plan B";
         public static string n21 = "Did not find any RALVAVAN server on this computer.";
     }

@@ -5,8 +5,7 @@ namespace Ralvavan.Config
 {
     /// <summary>
     /// Reads and writes the root PCSecretary values with no per-engine subkeys.
-    /// Registry2.serverLocation's setter writes the same root ServerLocation for every type but
-    /// sql2005.
+    /// Registry2.serverLocation's setter writes the same root ServerLocation for every type.
     /// </summary>
     public class Registry
     {

@@ -158,8 +158,7 @@ namespace Ralvavan.Config
             }
             set
             {
-                // Except for sql2005, which returns early, the value also goes to the root key
-                // below.
+                // Every type also writes the value to the root key below.
                 switch (currentServerType_)
                 {
                     case sqlTypes.sql2000:
@@ -167,7 +166,7 @@ namespace Ralvavan.Config
                         break;
                     case sqlTypes.sql2005:
                         SetValue("Software\\Ralvavan\\PCSecretary\\sql2005", "ServerLocation", value);
-                        return;
+                        break;
                     case sqlTypes.vistaDB:
                         SetValue("Software\\Ralvavan\\PCSecretary\\vistadb", "ServerLocation", value);
                         break;

@@ -95,7 +95,7 @@ namespace Ralvavan.SQL
                         // With no engine entries a message is shown and an empty list is returned.
                         if (count < 1)
                         {
-                            RALVAVAN.Message.lorreLixMessages.showFlashMessage(RALVAVAN.Message.lorreLixMessages.n21, 3000, 100);
+                            RALVAVAN.Message.iMindMessages.showFlashMessage(RALVAVAN.Message.iMindMessages.n21, 3000, 100);
                             return sqlt;
                         }
 
