@@ -22,9 +22,8 @@ namespace RALVAVAN.iMind
                 if (args[0].ToLower() == "quit")
                 {
                   
-                    for (int i = 0; i < Process.GetProcessesByName("ObroNix").Length-1; i++      )
+                    foreach (Process p1 in Process.GetProcessesByName("ObroNix"))
                     {
-                       Process p1 = Process.GetProcessesByName("ObroNix")[i];
                         p1.Kill();
                     }
                    return;
