@@ -4,7 +4,6 @@ using Ralvavan.Config;
 
 using RALVAVAN;
 using System.Xml.XPath;
-using UserSetting;
 
 namespace ObroNix
 {

@@ -520,7 +520,7 @@ namespace ObroNix
 		}else {
 			
 			// Answering No does nothing. Yes opens the purchase page in a separate process.
-			DialogResult result =MessageBox.Show("Cannot find the file "+Path.GetFileName(progf)+". Do you want to purchase this option?",
+			DialogResult result =MessageBox.Show("Cannot find the file PSUmgr.exe. Do you want to purchase this option?",
 				"Option is not installed", MessageBoxButtons.YesNo);
 			if (result == DialogResult.Yes)
 			{  
@@ -571,7 +571,7 @@ namespace ObroNix
 		}
 		else
 		{
-			DialogResult result = MessageBox.Show("Cannot find the file " + Path.GetFileName(progf) + ". Do you want to purchase this option?",
+			DialogResult result = MessageBox.Show("Cannot find the file Ralvavan Folder Scanner_local.exe. Do you want to purchase this option?",
 				"Option is not installed", MessageBoxButtons.YesNo);
 			if(result == DialogResult.Yes)
 			{  // Run a different application, passing the URL
@@ -641,7 +641,7 @@ namespace ObroNix
 			}
 
 		}else if(!File.Exists(progf) ) {
-			DialogResult result =MessageBox.Show("Cannot find the file "+Path.GetFileName(progf)+". Do you want to purchase this option?",
+			DialogResult result =MessageBox.Show("Cannot find the file PSBGui.exe. Do you want to purchase this option?",
 				"Option is not installed", MessageBoxButtons.YesNo);
 
 
@@ -671,7 +671,7 @@ namespace ObroNix
 				;
 			}
 		}else {
-		DialogResult result =MessageBox.Show("Cannot find the file "+Path.GetFileName(progf)+". Do you want to purchase this option?",
+		DialogResult result =MessageBox.Show("Cannot find the file PSImport.exe. Do you want to purchase this option?",
 			"Option is not installed", MessageBoxButtons.YesNo);
 		if (result == DialogResult.Yes)
 		{  
@@ -696,7 +696,7 @@ namespace ObroNix
 		// and the method returns.
 		if(!File.Exists(progf))
 		{
-			DialogResult result = MessageBox.Show("Cannot find the file " + Path.GetFileName(progf) + ". Do you want to purchase this option?",
+			DialogResult result = MessageBox.Show("Cannot find the file Ralvavan File Sync.exe. Do you want to purchase this option?",
 				"Option is not installed", MessageBoxButtons.YesNo);
 			if(result == DialogResult.Yes)
 			{  // Run a different application, passing the URL

@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
-using FileDescriptors;
-using RALVAVAN_QuickNote;
 
 namespace ObroNix
 {

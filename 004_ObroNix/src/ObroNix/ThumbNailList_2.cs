@@ -1,13 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using FileDescriptor;
-using iMind_Messages;
 using System.IO;
-using WebThumbnailLib.HtmlToImage;
-using OutlookMsgLib;
-using SELFGlobalConstants;
-using RALVAVAN_Utility;
 using System.Runtime.Remoting.Lifetime;
 namespace ObroNix
 {

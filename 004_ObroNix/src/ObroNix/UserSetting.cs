@@ -3,7 +3,6 @@ using System.Runtime.Remoting;
 using System.IO;
 using System.Xml;
 using System.Windows.Forms;
-using RalvavanRemote;
 namespace ObroNix
 {
     /// <summary>

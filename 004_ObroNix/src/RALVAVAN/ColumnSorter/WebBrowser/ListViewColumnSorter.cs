@@ -56,10 +56,9 @@ namespace RALVAVAN.ColumnSorter.WebBrowser{
             {
                 case 1:
                 case 3:
-                    // An empty X is treated as smaller before Y is checked. Two empty cells
-                    // therefore give -1 in both directions, never 0.
+                    // An empty cell is smaller than any date, and two empty cells are equal.
                     if (listviewX.SubItems[ColumnToSort].Text == "" || listviewX.SubItems[ColumnToSort].Text == null)
-                    { compareResult = -1; }
+                    { compareResult = (listviewY.SubItems[ColumnToSort].Text == "" || listviewY.SubItems[ColumnToSort].Text == null) ? 0 : -1; }
                     else if (listviewY.SubItems[ColumnToSort].Text == "" || listviewY.SubItems[ColumnToSort].Text == null)
                     { compareResult = 1; }
                     else
@@ -74,7 +73,7 @@ namespace RALVAVAN.ColumnSorter.WebBrowser{
                     break;
                 case 5:
                     if (listviewX.SubItems[ColumnToSort].Text == "" || listviewX.SubItems[ColumnToSort].Text == null)
-                    { compareResult = -1; }
+                    { compareResult = (listviewY.SubItems[ColumnToSort].Text == "" || listviewY.SubItems[ColumnToSort].Text == null) ? 0 : -1; }
                     else if (listviewY.SubItems[ColumnToSort].Text == "" || listviewY.SubItems[ColumnToSort].Text == null)
                     { compareResult = 1; }
                     else
@@ -82,9 +81,7 @@ namespace RALVAVAN.ColumnSorter.WebBrowser{
                         // "12 KB" becomes 12.0, and any case of "kb" is stripped before parsing.
                         double X1 = Convert.ToDouble(listviewX.SubItems[ColumnToSort].Text.ToLower().Replace("kb", "").Trim());
                         double Y1 = Convert.ToDouble(listviewY.SubItems[ColumnToSort].Text.ToLower().Replace("kb", "").Trim());
-
-                        // Equal sizes yield -1, never 0.
-                        if (X1 > Y1) { compareResult = 1; } else { compareResult = -1; }
+                        compareResult = X1.CompareTo(Y1);
                     }
                     break;
                 default:
