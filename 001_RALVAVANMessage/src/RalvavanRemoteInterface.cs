@@ -66,6 +66,7 @@ namespace RalvavanRemoteInterface
     public static class RemoteChannel
     {
         private static readonly object channelLock = new object();
+        private static bool clientChannelRegistered;
 
         public static void Serve(MarshalByRefObject server, string portName, string objectUri)
         {
@@ -81,8 +82,9 @@ namespace RalvavanRemoteInterface
         {
             lock (channelLock)
             {
-                if (ChannelServices.GetChannel("ipc client") == null)
+                if (!clientChannelRegistered)
                     ChannelServices.RegisterChannel(new IpcClientChannel(), false);
+                clientChannelRegistered = true;
             }
             try
             {
