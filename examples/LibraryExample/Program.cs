@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using Ralvavan.Config;
@@ -14,10 +15,10 @@ namespace LibraryExample
     {
         static void Main(string[] args)
         {
-            Registry.clientLocation = args[0].TrimEnd('/', '\\') + "/";
+            Registry.clientLocation = Path.GetFullPath(args[0]).TrimEnd('/', '\\') + "/";
             Registry.noteLocation = "/tmp/Notes";
             Registry2.currentServerType = sqlTypes.sql2005;
-            Registry2.serverLocation = "http://localhost:7756/";
+            Registry2.serverLocation = "http://localhost/RalvavanServer/";
             Registry2.ConnectionString = ConnectionString.getSring(sqlTypes.sql2005);
             Console.WriteLine("ClientLocation: " + Registry.clientLocation);
             Console.WriteLine("NoteLocation: " + Registry.noteLocation);
