@@ -63,6 +63,9 @@ namespace RalvavanRemoteInterface
         }
     }
 
+    /// <summary>
+    /// The IpcChannel plumbing of both remotables; a File Sync tool serves through Serve too.
+    /// </summary>
     public static class RemoteChannel
     {
         private static readonly object channelLock = new object();
