@@ -8,8 +8,8 @@ using RalvavanRemoteInterface;
 namespace CherryTomato_Server
 {
     /// <summary>
-    /// The tray instance's host form: it never shows a window of its own, puts up the tray icon
-    /// and serves the iMind remoting object.
+    /// The tray instance's host form: it hides as soon as it is shown, puts up the tray icon and
+    /// serves the iMind remoting object.
     /// </summary>
     public class Form_Main : Form
     {
@@ -36,9 +36,14 @@ namespace CherryTomato_Server
             notifyIcon.Visible = true;
         }
 
-        protected override void SetVisibleCore(bool value)
+        /// <summary>
+        /// Application.Run shows the form; it hides at once. A form kept from ever showing would
+        /// leave Mono's message loop spinning without firing timers, so notices would never hide.
+        /// </summary>
+        protected override void OnShown(EventArgs e)
         {
-            base.SetVisibleCore(false);
+            base.OnShown(e);
+            Hide();
         }
 
         private void menuItem_Exit_Click(object sender, EventArgs e)

@@ -22,6 +22,17 @@ namespace RalvavanTests
             program.GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[] { argument } });
         }
 
+        /// <summary>
+        /// Mono gives no processor time for its own child processes; Linux keeps it in
+        /// /proc/[pid]/stat, user and system time in hundredths of a second.
+        /// </summary>
+        private static long ProcessorTicks(Process process)
+        {
+            string stat = File.ReadAllText("/proc/" + process.Id + "/stat");
+            string[] fields = stat.Substring(stat.LastIndexOf(')') + 2).Split(' ');
+            return long.Parse(fields[11]) + long.Parse(fields[12]);
+        }
+
         [Fact]
         public void Tray_instance_shows_the_reminder_of_a_file_named_on_the_command_line()
         {
@@ -67,6 +78,32 @@ namespace RalvavanTests
             using (Process second = Ui.StartProgram("iMind.exe", ""))
             {
                 Assert.True(second.WaitForExit(30000));
+            }
+        }
+
+        [Fact]
+        public void Tray_instance_started_as_a_program_sits_idle()
+        {
+            // Its own TMPDIR gives it its own remoting port, which Form_Main serves before its loop runs.
+            string tmpdir = Ui.NewFolder();
+            using (Process tray = Ui.StartProgram("iMind.exe", "", tmpdir))
+            {
+                try
+                {
+                    DateTime end = DateTime.Now.AddSeconds(30);
+                    while (!File.Exists(Path.Combine(tmpdir, "RALVAVAN_iMind")) && DateTime.Now < end)
+                        Thread.Sleep(100);
+                    Thread.Sleep(2000);
+
+                    long busy = ProcessorTicks(tray);
+                    Thread.Sleep(3000);
+                    busy = ProcessorTicks(tray) - busy;
+                    Assert.True(busy < 100, "busy for " + busy + " hundredths of a second in 3 s");
+                }
+                finally
+                {
+                    tray.Kill();
+                }
             }
         }
 
