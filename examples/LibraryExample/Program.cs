@@ -15,6 +15,20 @@ namespace LibraryExample
     {
         static void Main(string[] args)
         {
+            // The flash form belongs to the thread that creates iMindMessages and runs its loop; it
+            // comes first, as the libraries post their notices (n21 on an empty server list) to it.
+            ManualResetEvent ready = new ManualResetEvent(false);
+            Thread ui = new Thread(delegate ()
+            {
+                new iMindMessages();
+                ready.Set();
+                Application.Run();
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.IsBackground = true;
+            ui.Start();
+            ready.WaitOne();
+
             Registry.clientLocation = Path.GetFullPath(args[0]).TrimEnd('/', '\\') + "/";
             Registry.noteLocation = "/tmp/Notes";
             Registry2.currentServerType = sqlTypes.sql2005;
@@ -30,19 +44,6 @@ namespace LibraryExample
             {
                 Console.WriteLine(type + ": prefix " + Names.getDatabasePrefix(type) + ", Notes: " + ConnectionString.getSring(type, "Notes"));
             }
-
-            // The flash form belongs to the thread that creates iMindMessages and runs its loop.
-            ManualResetEvent ready = new ManualResetEvent(false);
-            Thread ui = new Thread(delegate ()
-            {
-                new iMindMessages();
-                ready.Set();
-                Application.Run();
-            });
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.IsBackground = true;
-            ui.Start();
-            ready.WaitOne();
 
             Thread.Sleep(1500);
             iMindMessages.showFlashMessage(args.Length > 1 ? args[1] : "Hello from the example", 3000, 90);
