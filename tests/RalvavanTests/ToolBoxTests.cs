@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using ObroNix;
 using Xunit;
@@ -50,6 +51,32 @@ namespace RalvavanTests
                 File.Delete(tools + "/Manage Users/PSUmgr.exe");
                 if (madeTools)
                     Directory.Delete("/Ralvavan", true);
+            }
+        }
+
+        [Fact]
+        public void Missing_tool_offers_its_purchase_naming_its_file_and_No_closes_the_offer()
+        {
+            Form_browser browser = Ui.Run(() => { Form_browser form = new Form_browser(); form.Show(); return form; });
+            Func<Form> offer = () => Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.GetType().Name == "MessageBoxForm");
+            try
+            {
+                ObroNixTests.Click(browser, "button_toolbox");
+                Form toolBox = Ui.Run(() => Application.OpenForms.OfType<Form_ToolBox>().Single());
+                Ui.Post(() => ObroNixTests.Find<Button>(toolBox, "button_windowsSync_filewatch").PerformClick());
+
+                Ui.WaitFor(() => offer() != null, "the purchase offer");
+                // Mono's message box draws its text from a private field.
+                string text = Ui.Run(() => (string)offer().GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(offer()));
+                Assert.Equal("Cannot find the file Ralvavan File Sync.exe. Do you want to purchase this option?", text);
+
+                Ui.Run(() => offer().Controls.OfType<Button>().Single(button => button.Text.Replace("&", "") == "No").PerformClick());
+                Ui.WaitFor(() => offer() == null, "the offer to close");
+            }
+            finally
+            {
+                Ui.Run(() => browser.Close());
+                Ui.Run(() => Application.OpenForms.OfType<Form_ToolBox>().ToList().ForEach(form => form.Close()));
             }
         }
 
