@@ -90,9 +90,7 @@ namespace RalvavanTests
             {
                 try
                 {
-                    DateTime end = DateTime.Now.AddSeconds(30);
-                    while (!File.Exists(Path.Combine(tmpdir, "RALVAVAN_iMind")) && DateTime.Now < end)
-                        Thread.Sleep(100);
+                    Ui.WaitFor(() => File.Exists(Path.Combine(tmpdir, "RALVAVAN_iMind")), "the tray instance's port");
                     Thread.Sleep(2000);
 
                     long busy = ProcessorTicks(tray);
@@ -130,9 +128,7 @@ namespace RalvavanTests
             File.Copy("/bin/sleep", obroNix);
             using (Process running = Process.Start(new ProcessStartInfo("/bin/sh", "-c 'chmod +x \"" + obroNix + "\" && \"" + obroNix + "\" 60 & wait'") { UseShellExecute = false }))
             {
-                DateTime end = DateTime.Now.AddSeconds(10);
-                while (Process.GetProcessesByName("ObroNix").Length == 0 && DateTime.Now < end)
-                    Thread.Sleep(50);
+                Ui.WaitFor(() => Process.GetProcessesByName("ObroNix").Length > 0, "the process named ObroNix");
 
                 Main("quit");
 
