@@ -14,9 +14,6 @@ namespace RALVAVAN.Message
         public static FlashMessage flashmessage = new FlashMessage();
 
         public delegate void ShowFlashMessageDelegate(string message, int time, double opacity);
-        private static string message_;
-        private static int time_;
-        private static double opacity_;
         
         /// <summary>
         /// Every new instance shows a greeting through the shared form without marshalling. It must
@@ -28,17 +25,12 @@ namespace RALVAVAN.Message
         }
         
         /// <summary>
-        /// The arguments are kept in shared static fields because the thread start takes no
-        /// parameters. A second call made before the first thread reads them can overwrite them, so
-        /// both notices may show the later text.
+        /// Each call hands its own arguments to its thread, so calls made close together, from any
+        /// thread, each post their own text, time and opacity.
         /// </summary>
         public static void showFlashMessage(string message_enter, int time_enter, double opacity_enter)
         {
-            message_ = message_enter;
-            time_ = time_enter;
-            opacity_ = opacity_enter;
-
-            Thread thread_iMindFlashMessage = new Thread(showFlashMessageThread);
+            Thread thread_iMindFlashMessage = new Thread(delegate () { showFlashMessageThread(message_enter, time_enter, opacity_enter); });
             // As a background thread it does not keep the process alive at exit.
             thread_iMindFlashMessage.IsBackground = true;
             thread_iMindFlashMessage.Start();
@@ -49,7 +41,7 @@ namespace RALVAVAN.Message
         /// so the notice is drawn on the thread that owns the form. BeginInvoke needs the form's
         /// window handle to exist already.
         /// </summary>
-        private static void showFlashMessageThread()
+        private static void showFlashMessageThread(string message_, int time_, double opacity_)
         {
             // Callers pass opacity on a 0 to 100 scale and Show receives a 0 to 1 fraction, so 75
             // becomes 0.75.
