@@ -25,7 +25,8 @@ namespace ObroNix
 		public static Icon GetFileIcon(string name, IconSize size, bool linkOverlay)
 		{
 			try {
-				if (File.Exists(name)){
+				// The associated icon is the large one without an overlay; other asks go to the shell.
+				if (File.Exists(name) && size == IconSize.Large && !linkOverlay){
 					Icon iicon = Icon.ExtractAssociatedIcon(name);
 					return iicon;
 				}

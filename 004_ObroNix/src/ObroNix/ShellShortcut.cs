@@ -61,7 +61,8 @@ namespace ObroNix
 			}
 		}
         /// <summary>
-        /// Returns the computed shortcut location, or "" when its folder could not be created.
+        /// Returns the computed shortcut location, or "" when its folder could not be created. A path
+        /// that names no existing file or folder comes back as it is, and no link is written.
         /// </summary>
         public string RalvavanShortcut(string path)
         {
@@ -82,7 +83,7 @@ namespace ObroNix
                   Save();
               }
           }
-          else if (Directory.Exists(System.IO.Path.GetPathRoot(shcutpath)))
+          else if (shcutpath != path && Directory.Exists(System.IO.Path.GetPathRoot(shcutpath)))
           {
               m_sPath = shcutpath;
               Path = path;
@@ -302,8 +303,8 @@ namespace ObroNix
 			}
 			set 
 			{	
-				// A hotkey without Shift, Control or Alt is rejected.
-				if ((value & Keys.Modifiers) == 0)
+				// A hotkey without Shift, Control or Alt is rejected; Keys.None clears the hotkey.
+				if (value != Keys.None && (value & Keys.Modifiers) == 0)
 					throw new ArgumentException("Hotkey must include a modifier key.");
 
 				// This is the reverse of the getter: Keys 0x20041 (Control+A) is stored as 0x0241.
@@ -319,12 +320,8 @@ namespace ObroNix
         public void Save()
 		{
 			IPersistFile file = (IPersistFile)m_Link;
-            try
-            {
-                // Save failures are swallowed, so callers get no sign that nothing was written.
-                file.Save(m_sPath, true);
-            }
-            catch { }
+            // A failed save throws, so callers never take an unwritten link for a saved one.
+            file.Save(m_sPath, true);
 		}
 
         /// <summary>
@@ -353,7 +350,7 @@ namespace ObroNix
                   return "";
           }
 
-          int lastIndex = path.LastIndexOf("\\");
+          int lastIndex = path.LastIndexOfAny(new char[] { '\\', '/' });
           filePath  = path.Substring(0,lastIndex);
 
           string pathroot = null;
