@@ -55,7 +55,6 @@ namespace ObroNix
 			InitializeComponent();
 
 
-			string s = Environment.GetFolderPath( Environment.SpecialFolder.ProgramFiles );
 
 			group_localserver.Enabled = true;
 			
@@ -129,7 +128,6 @@ namespace ObroNix
 				pictureBox_backup.Visible=false;
 			}
 			
-			string ProgDir = Environment.GetFolderPath( Environment.SpecialFolder.ProgramFiles );
 			progf = toolFolder()+"SQL Backup Import Export\\PSImport.exe";
 			progf = get_program_location(progf);
 			if (!String.IsNullOrEmpty(progf)){
@@ -628,7 +626,6 @@ namespace ObroNix
 
 	private void databaseBackup_Click(object sender, System.EventArgs e)
 	{
-		string ProgDir = Environment.GetFolderPath( Environment.SpecialFolder.ProgramFiles );
 		string progf = toolFolder()+"SQL Backup Import Export\\PSBGui.exe";
 		progf = get_program_location(progf);
 
@@ -660,7 +657,6 @@ namespace ObroNix
 
 	private void button1_Click(object sender, System.EventArgs e)
 	{
-		string ProgDir = Environment.GetFolderPath( Environment.SpecialFolder.ProgramFiles );
 		string progf = toolFolder()+"SQL Backup Import Export\\PSImport.exe";
 		progf = get_program_location(progf);
 
