@@ -24,18 +24,30 @@ namespace RalvavanTests
             // The thread must not touch this class's fields while this constructor waits for it.
             ManualResetEvent ready = new ManualResetEvent(false);
             Control control = null;
+            Exception failure = null;
             Thread thread = new Thread(delegate ()
             {
-                new iMindMessages();
-                control = new Control();
-                IntPtr handle = control.Handle;
+                // A failure here must not leave the constructor waiting: it is thrown there.
+                try
+                {
+                    new iMindMessages();
+                    control = new Control();
+                    IntPtr handle = control.Handle;
+                }
+                catch (Exception exception)
+                {
+                    failure = exception;
+                }
                 ready.Set();
-                Application.Run();
+                if (failure == null)
+                    Application.Run();
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.IsBackground = true;
             thread.Start();
             ready.WaitOne();
+            if (failure != null)
+                throw new InvalidOperationException("The UI thread did not start.", failure);
             invoker = control;
         }
 
