@@ -21,12 +21,7 @@ namespace ObroNix
         {
             if (path_ == "" || path_ == null)
                 return false;
-            string path;
-            // Both branches assign the same value, so path always equals path_.
-            if (path_.ToLower().StartsWith("http"))
-             path = path_;
-            else
-            path = path_;
+            string path = path_;
             ThumbNail_2 thumb = new ThumbNail_2();
             // Rooted paths are treated as local items; unrooted ones are accepted only as web
             // links.
@@ -77,7 +72,6 @@ namespace ObroNix
                       thumb.type = ThumbNailTypes.folder;
                   }
                 }
-                bool ret;
                 try
                 {
                     // An existing entry is overwritten with fresh data, but the call still reports
@@ -85,20 +79,17 @@ namespace ObroNix
                     if (Items.ContainsKey(path))
                     {
                         Items[path] = thumb;
-                        ret = false;
-                        return ret;
+                        return false;
                     }
                     else
                     {
                         Items.Add(path, thumb);
-                        ret = true;
-                        return ret;
+                        return true;
                     }
                 }
                 catch
                 {
-                    ret = false;
-                    return ret;
+                    return false;
                 }
             }
             else
