@@ -28,9 +28,8 @@ namespace Ralvavan.Config
                 if (key != null && key.GetValue(valueName) != null)
                     retValue = (string)key.GetValue(valueName);
             }
-            catch (Exception x)
+            catch (Exception)
             {
-                string x2 = x.Message;
             }
             finally
             {
@@ -63,9 +62,8 @@ namespace Ralvavan.Config
                 reg.SetValue(sName, sValue);
                 reg.Close();
             }
-            catch (Exception x)
+            catch (Exception)
             {
-                string x2 = x.Message;
             }
             finally
             {

@@ -38,14 +38,13 @@ namespace Ralvavan.Config
                     xmlReader.Read();
                 }
                 if (xmlReader.Name.Equals(childNodeName))
-                    tmp = xmlReader.ReadInnerXml().ToString();
+                    tmp = xmlReader.ReadInnerXml();
                 else
                     tmp = ""; // Ei löytynny
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string err = ex.Message;
             }
             finally
             {
