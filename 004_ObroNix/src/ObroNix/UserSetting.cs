@@ -97,7 +97,7 @@ namespace ObroNix
              if (client != null)
              {
                  if (client.Attributes["ItemsPerPage"] != null)
-                 ContextsPerPageView = client.Attributes["ItemsPerPage"].Value.ToString();
+                 ContextsPerPageView = client.Attributes["ItemsPerPage"].Value;
              }
 
         }
