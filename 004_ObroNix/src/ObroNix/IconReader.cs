@@ -27,8 +27,7 @@ namespace ObroNix
 			try {
 				// The associated icon is the large one without an overlay; other asks go to the shell.
 				if (File.Exists(name) && size == IconSize.Large && !linkOverlay){
-					Icon iicon = Icon.ExtractAssociatedIcon(name);
-					return iicon;
+					return Icon.ExtractAssociatedIcon(name);
 				}
 
 
@@ -72,7 +71,6 @@ namespace ObroNix
 			Shell32.SHGetFileInfo(null, Shell32.FILE_ATTRIBUTE_DIRECTORY, ref shfi, (uint)Marshal.SizeOf(shfi), flags);
 
 			// Copy (clone) the returned icon to a new object, thus allowing us to clean-up properly
-			Icon.FromHandle(shfi.hIcon);
 			Icon icon = (Icon)Icon.FromHandle(shfi.hIcon).Clone();
 			User32.DestroyIcon(shfi.hIcon);		// Cleanup
 			return icon;

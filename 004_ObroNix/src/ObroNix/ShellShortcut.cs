@@ -374,7 +374,7 @@ namespace ObroNix
 
          public string RalvavanShortcutPath(String path)
         {
-            string btnPath=null;
+            string shcutFolder=null;
             string shcutPath=null;
 
             try
@@ -400,11 +400,11 @@ namespace ObroNix
             string filename = System.IO.Path.GetFileName(shcutPath);
             // Stripping the file name leaves the hash folder, which is created before the .lnk
             // path is returned.
-            btnPath= shcutPath.Replace(filename, "");
+            shcutFolder= shcutPath.Replace(filename, "");
             try
             {
-                if (Directory.Exists(btnPath) == false)
-                { Directory.CreateDirectory(btnPath); }
+                if (Directory.Exists(shcutFolder) == false)
+                { Directory.CreateDirectory(shcutFolder); }
             }
             catch { return ""; }
           
